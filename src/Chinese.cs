@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends "chi" to MenuController. The code must match GameController's cases and the number clip
+/// folders.
+/// </summary>
+public class Chinese : MonoBehaviour {
+
+
+    private GameObject menuControllerObject;
+    private MenuController menuController;
+    
+    public void SelectLanguage()
+    {
+        menuControllerObject = GameObject.Find("MenuController");
+        menuController = menuControllerObject.GetComponent<MenuController>();        
+        string Language = "chi";
+        menuController.SetLanguage(Language);       
+    }
+
+}

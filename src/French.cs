@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends "fra" to MenuController. The code must match GameController's cases and the clip folders.
+/// </summary>
+public class French : MonoBehaviour
+{
+    private GameObject menuControllerObject;
+    private MenuController menuController;
+
+    public void SelectLanguage()
+    {
+        menuControllerObject = GameObject.Find("MenuController");
+        menuController = menuControllerObject.GetComponent<MenuController>();
+        string Language = "fra";
+        menuController.SetLanguage(Language);
+    }
+
+}

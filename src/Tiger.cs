@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections;
+
+public class Tiger : MonoBehaviour {
+
+	
+	GameObject menuControllerObject;
+	GameObject ColorPanel;
+	MenuController menuController;
+	
+	/// <summary>
+	/// Sets the tiger kitten and closes the colour panel, which is looked up by the name "Color
+	/// layout".
+	/// </summary>
+	public void SelectColor(){
+		menuControllerObject=GameObject.Find("MenuController");
+		ColorPanel=GameObject.Find("Color layout");
+		menuController=menuControllerObject.GetComponent<MenuController>();
+		string col="tiger";
+		menuController.SetColor(col);
+		StartCoroutine("CpanelClose");
+	}
+	
+	IEnumerator CpanelClose(){
+		ColorPanel.animation.Play("ColorPanelClose");
+		// Waits 0.6 s so the close animation finishes before the panel is hidden.
+		yield return new WaitForSeconds(0.6f);
+		ColorPanel.SetActive(false);
+	}
+}
