@@ -372,7 +372,7 @@ public class MenuController : MonoBehaviour {
 	//играем звук переключения
 	void PlaySwitchSound(){
 		if (soundState=="on") {
-			audioMenuSFX = (AudioSource) gameObject.AddComponent("AudioSource");
+			if (audioMenuSFX==null) audioMenuSFX = (AudioSource) gameObject.AddComponent("AudioSource");
 			audioMenuSFX.clip = Switch;
 			audioMenuSFX.Play();
 		}
@@ -502,7 +502,7 @@ public class MenuController : MonoBehaviour {
 		PlaySwitchSound();
 
 		PlayerName=string.Empty;
-		catColor="red";
+		SetColor("red");
 		InputField.text=string.Empty;
 		NameOverlay.SetActive(true);//диалог ввода имени
 	}

@@ -45,23 +45,20 @@ public class PatCat : MonoBehaviour {
 		menuControllerObject=GameObject.Find("MenuController");
 		menuController=menuControllerObject.GetComponent<MenuController>();
 		
-		// With sound off the eyes are never reopened here.
-		if (menuController.soundState=="on") {
-			color=menuController.catColor;
-			if (!audio.isPlaying) {
-				if (color=="red") {
-					redEyes.SetActive(true);
-				}
-				
-				if (color=="tiger") {
-					tigerEyes.SetActive(true);
-				}
-				
-				if (color=="siam") {
-					siamEyes.SetActive(true);
-				}
-				
+		color=menuController.catColor;
+		if (!audio.isPlaying) {
+			if (color=="red") {
+				redEyes.SetActive(true);
 			}
+			
+			if (color=="tiger") {
+				tigerEyes.SetActive(true);
+			}
+			
+			if (color=="siam") {
+				siamEyes.SetActive(true);
+			}
+			
 		}
 		
 	}

@@ -215,6 +215,12 @@ public class GameTests
         Player.Wait(7.9f);
         Assert.False(Shown("SiamMainEyes"));
         Assert.True(Playing("CatTouch"));
+
+        // With sound off there is no purr, so the eyes open again at once.
+        Open("Sound", "off");
+        Tap("CatTouch");
+        Player.Wait(0.1f);
+        Assert.True(Shown("RedMainEyes"));
     }
 
     [Fact]
