@@ -174,7 +174,7 @@ public class GameController : MonoBehaviour
                 StartChi.SetActive(true);
                 gamecounter = " 离开赶上 ";                
                 // chi and jap use the built-in Arial font rather than heinrich_text.
-                leftText.font = (Font)Resources.GetBuiltinResource(typeof(Font), "Arial.ttf");
+                leftText.font = Resources.GetBuiltinResource<Font>("Arial.ttf");
                 break;
             case "fra":
                 StartFra.SetActive(true);
@@ -194,7 +194,7 @@ public class GameController : MonoBehaviour
             case "jap":
                 StartJap.SetActive(true);
                 gamecounter = " キャッチする ";                
-                leftText.font = (Font)Resources.GetBuiltinResource(typeof(Font), "Arial.ttf");
+                leftText.font = Resources.GetBuiltinResource<Font>("Arial.ttf");
                 break;
             case "spa":
                 StartSpa.SetActive(true);

@@ -372,7 +372,7 @@ public class MenuController : MonoBehaviour {
 	//играем звук переключения
 	void PlaySwitchSound(){
 		if (soundState=="on") {
-			if (audioMenuSFX==null) audioMenuSFX = (AudioSource) gameObject.AddComponent("AudioSource");
+			if (audioMenuSFX==null) audioMenuSFX = gameObject.AddComponent<AudioSource>();
 			audioMenuSFX.clip = Switch;
 			audioMenuSFX.Play();
 		}

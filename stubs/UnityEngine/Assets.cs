@@ -129,14 +129,9 @@ namespace UnityEngine
         }
 
         /// <summary>The engine's own assets: its built-in Arial font.</summary>
-        public static Object GetBuiltinResource(Type type, string path)
-        {
-            return type == typeof(Font) && path == "Arial.ttf" ? arial : null;
-        }
-
         public static T GetBuiltinResource<T>(string path) where T : Object
         {
-            return (T)GetBuiltinResource(typeof(T), path);
+            return path == "Arial.ttf" ? arial as T : null;
         }
     }
 

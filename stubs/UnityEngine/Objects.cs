@@ -122,12 +122,6 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        /// <summary>Adds the engine's component of that class name, such as "AudioSource".</summary>
-        public Component AddComponent(string className)
-        {
-            return AddComponent(typeof(GameObject).Assembly.GetType("UnityEngine." + className, true));
-        }
-
         public Component AddComponent(Type componentType)
         {
             var component = (Component)Activator.CreateInstance(componentType);
