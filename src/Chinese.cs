@@ -14,8 +14,7 @@ public class Chinese : MonoBehaviour {
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();        
-        string Language = "chi";
-        menuController.SetLanguage(Language);       
+        menuController.SetLanguage("chi");       
     }
 
 }

@@ -13,8 +13,7 @@ public class English : MonoBehaviour
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();        
-        string Language = "eng";
-        menuController.SetLanguage(Language);
+        menuController.SetLanguage("eng");
     }  
 
 }

@@ -12,8 +12,7 @@ public class French : MonoBehaviour
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();
-        string Language = "fra";
-        menuController.SetLanguage(Language);
+        menuController.SetLanguage("fra");
     }
 
 }

@@ -219,9 +219,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     private int calculateFontSize(float menuTextKoefficient)
     {
-        int resultfontSize;
-        resultfontSize = (int)Mathf.Round(Screen.height * menuTextKoefficient);
-        return resultfontSize;
+        return (int)Mathf.Round(Screen.height * menuTextKoefficient);
     }
 
     public void PlayGameMusic()

@@ -14,8 +14,7 @@ public class German : MonoBehaviour
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();
-        string Language = "ger";
-        menuController.SetLanguage(Language);
+        menuController.SetLanguage("ger");
     }
 
     

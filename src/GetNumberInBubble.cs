@@ -12,8 +12,7 @@ public class GetNumberInBubble : MonoBehaviour
         gameController = gameControllerObject.GetComponent<GameController>();
         // Reads count only once, in Start. CreateNewBubble raises it before Instantiate, so this
         // shows the bubble's own number.
-        string counter = gameController.count.ToString();
-        gameObject.GetComponent<TextMesh>().text = counter;
+        gameObject.GetComponent<TextMesh>().text = gameController.count.ToString();
     }
     
 }

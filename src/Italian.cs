@@ -13,8 +13,7 @@ public class Italian : MonoBehaviour
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();
-        string Language = "ita";
-        menuController.SetLanguage(Language);
+        menuController.SetLanguage("ita");
     }
 
 }

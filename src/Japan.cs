@@ -12,8 +12,7 @@ public class Japan : MonoBehaviour {
     {
         menuControllerObject = GameObject.Find("MenuController");
         menuController = menuControllerObject.GetComponent<MenuController>();
-        string Language = "jap";
-        menuController.SetLanguage(Language);
+        menuController.SetLanguage("jap");
     }
 
 }

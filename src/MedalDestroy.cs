@@ -12,8 +12,7 @@ public class MedalDestroy : MonoBehaviour {
         audioNumber = gameObject.AddComponent<AudioSource>();
         // Loads the spoken number from Resources, such as "eng/3" for the third bubble. A missing
         // clip leaves nothing to play.
-        AudioClip numberAudio = (AudioClip)Resources.Load(gameController.Language + "/" + gameController.count);
-        audioNumber.clip = numberAudio;
+        audioNumber.clip = (AudioClip)Resources.Load(gameController.Language + "/" + gameController.count);
         audioNumber.loop = false;
         if (gameController.soundState == "on")
         {

@@ -365,8 +365,7 @@ public class MenuController : MonoBehaviour {
 	/// </summary>
 	int calculateFontSize(float menuTextKoefficient)
 	{
-		int elementFontSize=(int)Mathf.Round(Screen.height*menuTextKoefficient);
-		return elementFontSize;
+		return (int)Mathf.Round(Screen.height*menuTextKoefficient);
 	}
 
 	//играем звук переключения

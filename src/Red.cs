@@ -16,8 +16,7 @@ public class Red : MonoBehaviour {
 		menuControllerObject=GameObject.Find("MenuController");
 		ColorPanel=GameObject.Find("Color layout");
 		menuController=menuControllerObject.GetComponent<MenuController>();
-		string col="red";
-		menuController.SetColor(col);
+		menuController.SetColor("red");
 		StartCoroutine("CpanelClose");
 	}
 	

@@ -10,7 +10,6 @@ public class Russian : MonoBehaviour {
 		public void SelectLanguage(){
 			menuControllerObject=GameObject.Find("MenuController");
 			menuController=menuControllerObject.GetComponent<MenuController>();
-			string lang="rus";
-			menuController.SetLanguage(lang);
+			menuController.SetLanguage("rus");
 		}
 }

@@ -16,8 +16,7 @@ public class Siam : MonoBehaviour {
 		menuControllerObject=GameObject.Find("MenuController");
 		ColorPanel=GameObject.Find("Color layout");
 		menuController=menuControllerObject.GetComponent<MenuController>();
-		string col="siam";
-		menuController.SetColor(col);
+		menuController.SetColor("siam");
 		StartCoroutine("CpanelClose");
 	}
 	

@@ -10,7 +10,6 @@ public class Spanish : MonoBehaviour {
 		public void SelectLanguage(){
 			menuControllerObject=GameObject.Find("MenuController");
 			menuController=menuControllerObject.GetComponent<MenuController>();
-			string lang="spa";
-			menuController.SetLanguage(lang);
+			menuController.SetLanguage("spa");
 		}
 }

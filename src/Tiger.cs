@@ -16,8 +16,7 @@ public class Tiger : MonoBehaviour {
 		menuControllerObject=GameObject.Find("MenuController");
 		ColorPanel=GameObject.Find("Color layout");
 		menuController=menuControllerObject.GetComponent<MenuController>();
-		string col="tiger";
-		menuController.SetColor(col);
+		menuController.SetColor("tiger");
 		StartCoroutine("CpanelClose");
 	}
 	
