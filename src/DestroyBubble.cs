@@ -18,10 +18,10 @@ public class DestroyBubble : MonoBehaviour
     void OnMouseDown()
     {
         gameController.CatchBubble();
-        StartCoroutine("Bubble");
+        StartCoroutine("PopBubble");
     }
 
-    IEnumerator Bubble()
+    IEnumerator PopBubble()
     {
         if (gameController.soundState == "on")
         {

@@ -77,7 +77,7 @@ public class GameController : MonoBehaviour
     public GameObject Restart100Btn;
     private GameObject newbubble;
     private GameObject newmedal;
-    private GameObject Lamp;
+    private GameObject lampObject;
     private Lamp lamp;
 
     public Animator AnimatorRedCat;
@@ -487,8 +487,8 @@ public class GameController : MonoBehaviour
         VaseGood.animation["Vase"].time = 0;
         VaseBroken.SetActive(false);
         AnimatorLamp.SetBool("lighton", false);
-        Lamp = GameObject.Find("Lamp");
-        lamp = Lamp.GetComponent<Lamp>();
+        lampObject = GameObject.Find("Lamp");
+        lamp = lampObject.GetComponent<Lamp>();
         // Keeps Lamp's toggle in step with the animator flag cleared above.
         lamp.state = false;
         ResetCatPosition();

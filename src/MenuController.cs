@@ -507,9 +507,9 @@ public class MenuController : MonoBehaviour {
 	}
 	
 	//стартуем продолжение игры
-	public void ContinueGame(bool level){
+	public void ContinueGame(bool hard){
 		if (PlayerName!=string.Empty) {
-			if(!level)PlayerPrefs.SetInt("Limit",10);
+			if(!hard)PlayerPrefs.SetInt("Limit",10);
 			else PlayerPrefs.SetInt("Limit",100);
 			AutoFade.LoadLevel("game",0.5f,1f,Color.black);
 		}

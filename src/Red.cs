@@ -17,10 +17,10 @@ public class Red : MonoBehaviour {
 		ColorPanel=GameObject.Find("Color layout");
 		menuController=menuControllerObject.GetComponent<MenuController>();
 		menuController.SetColor("red");
-		StartCoroutine("CpanelClose");
+		StartCoroutine("CloseColorPanel");
 	}
 	
-	IEnumerator CpanelClose(){
+	IEnumerator CloseColorPanel(){
 		ColorPanel.animation.Play("ColorPanelClose");
 		// Waits 0.6 s so the close animation finishes before the panel is hidden.
 		yield return new WaitForSeconds(0.6f);

@@ -11,13 +11,13 @@ public class Vase : MonoBehaviour {
 	GameController gameController;
 
 	public void BrakeVase(){
-		StartCoroutine("BrakeV");
+		StartCoroutine("Shatter");
 	}
 	
 	/// <summary>
 	/// Breaks the vase: the model is swapped for the broken one 0.4 s after the animation starts.
 	/// </summary>
-	IEnumerator BrakeV(){
+	IEnumerator Shatter(){
 		gameControllerObject=GameObject.Find("GameController");
 		gameController=gameControllerObject.GetComponent<GameController>();
 
